@@ -61,7 +61,7 @@ namespace FenbeFen
             {
                 if (MessageBox.Show(Properties.Resources.InternetSenden + "\n" + this.txtZusammenfassung.Text, Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    PostSubmitter ps = new PostSubmitter("http://www.lizenzserver.example/asp/mail.asp");
+                    PostSubmitter ps = new PostSubmitter(Properties.Settings.Default.LizenzServerUrl);
 
                     ps.Add("I_mailto", "lizenz@lizenzserver.example");
                     ps.Add("I_redirectURL", "../private/confirm-lizenz.htm");

@@ -57,6 +57,10 @@ namespace FenbeFen
      public PageLizenzinformation()
     {
       InitializeComponent();
+      // Mono drops a TreeNode's Name when it reads the node from the resources.
+      treeview.Nodes[0].Name = "NodeKunde";
+      treeview.Nodes[1].Name = "NodeModule";
+      treeview.Nodes[2].Name = "NodeSystem";
     }
 
     public override void Init()

@@ -69,8 +69,21 @@ namespace FenbeFen
       return retCode;
     }
 
+    /// <summary>
+    /// Appends the time and the collected debug messages to Logging.txt, beside the errors that
+    /// Application_ThreadException logs.
+    /// </summary>
     private static void DebugMeldungSchreiben()
     {
+      using (StreamWriter sw = new StreamWriter(Application.UserAppDataPath + @"\Logging.txt", true))
+      {
+        sw.WriteLine();
+        sw.WriteLine(DateTime.Now.ToString());
+        foreach (string meldung in DebugMeldungen)
+        {
+          sw.WriteLine(meldung);
+        }
+      }
     }    
 
     /// <summary>
