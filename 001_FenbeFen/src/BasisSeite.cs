@@ -214,7 +214,8 @@ namespace FenbeFen
 				// -1 means no topic was assigned and the help file opens at its default page.
 				if (m_HelpId!=-1)
 				{
-					System.Windows.Forms.Help.ShowHelp(form, "file:Lizenzassistent.chm", HelpNavigator.TopicId, m_HelpId.ToString());
+					// Mono opens a topic only through the keyword overload (viewer argument "file::/topic").
+					System.Windows.Forms.Help.ShowHelp(form, "file:Lizenzassistent.chm", m_HelpId.ToString());
 				}
 				else
 				{
