@@ -122,6 +122,8 @@ namespace Evdania.ObtaRo
 				MessageBox.Show(this, string.Format(Resource.ZuvieleFehler, m_lstErrors.Count, iMaxErrorCount), string.Empty);
 			}
 
+			// Mono's list view lays out again after each added row unless updates are suspended.
+			this.lvErrors.BeginUpdate();
 			try
 			{
 				XMLError error = null;
@@ -139,6 +141,7 @@ namespace Evdania.ObtaRo
 			catch
 			{
 			}
+			this.lvErrors.EndUpdate();
 		}
 
 		private void cmdSave_Click(object sender, EventArgs e)

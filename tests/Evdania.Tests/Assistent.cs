@@ -32,7 +32,7 @@ namespace Evdania.Tests
       Program.Lizenz = new Lizenz();
       Program.Lizenz.SetKey("Invalid");
       FrmMain form = new FrmMain();
-      StartMeldungen = Meldungen.Beantworten(() =>
+      StartMeldungen = Dialoge.Bedienen(() =>
       {
         form.Show();
         Application.DoEvents();

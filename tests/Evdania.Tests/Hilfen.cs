@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,34 +12,38 @@ using Xunit;
 namespace Evdania.Tests
 {
   /// <summary>
-  /// Closes the message boxes that a test's action opens and records their texts.
+  /// Answers the dialogs that a test's action opens, as a user would.
   /// </summary>
-  static class Meldungen
+  static class Dialoge
   {
     /// <summary>
-    /// Runs the action; every message box it opens is answered with the button whose text
-    /// starts with antwort and its text is returned in order.
+    /// Runs the action while a timer answers what it opens: a message box with the button whose
+    /// text starts with antwort (its text is returned, in order), any other modal dialog through
+    /// behandeln.
     /// </summary>
-    public static List<string> Beantworten(Action aktion, string antwort = "OK")
+    public static List<string> Bedienen(Action aktion, string antwort = "OK", Action<Form> behandeln = null)
     {
       List<string> texte = new List<string>();
+      HashSet<Form> erledigt = new HashSet<Form>();
       Timer timer = new Timer();
       timer.Interval = 100;
       timer.Tick += (s, e) =>
       {
-        foreach (Form f in Application.OpenForms)
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
         {
+          if (erledigt.Contains(f) || !f.Visible || !f.Modal)
+            continue;
+          erledigt.Add(f);
           if (f.GetType().Name == "MessageBoxForm")
           {
-            texte.Add(TextIn(f));
-            foreach (Control c in f.Controls)
-            {
-              if (c is Button && c.Text.StartsWith(antwort))
-              {
-                ((Button)c).PerformClick();
-                return;
-              }
-            }
+            // Mono's message box draws its text itself and keeps it in a field.
+            FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            texte.Add((string)fi.GetValue(f));
+            Knopf(f, antwort).PerformClick();
+          }
+          else if (behandeln != null)
+          {
+            behandeln(f);
           }
         }
       };
@@ -52,11 +60,46 @@ namespace Evdania.Tests
       return texte;
     }
 
-    static string TextIn(Form f)
+    public static IEnumerable<Control> Alle(Control c)
     {
-      // Mono's message box draws its text itself and keeps it in a field.
-      System.Reflection.FieldInfo fi = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-      return fi != null ? (string)fi.GetValue(f) : f.Text;
+      foreach (Control kind in c.Controls)
+      {
+        yield return kind;
+        foreach (Control enkel in Alle(kind))
+          yield return enkel;
+      }
+    }
+
+    public static Button Knopf(Control c, string text)
+    {
+      return Alle(c).OfType<Button>().First(b => b.Text.Replace("&", "").StartsWith(text));
+    }
+
+    /// <summary>
+    /// Enters the path in Mono's file dialog and confirms it.
+    /// </summary>
+    public static void DateiWaehlen(Form dialog, string pfad)
+    {
+      Alle(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pfad;
+      Alle(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+    }
+
+    /// <summary>
+    /// Runs a program of the test's folder with Mono and returns its exit code. Where it shows a
+    /// message box first, Return is sent to it through the display (xdotool).
+    /// </summary>
+    public static int Ausfuehren(string exe, string argumente, bool meldung = false)
+    {
+      string pfad = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe);
+      using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + pfad + "\" " + argumente) { UseShellExecute = false }))
+      {
+        for (int i = 0; i < 60 && !p.WaitForExit(1000); i++)
+        {
+          if (meldung && i >= 2)
+            Process.Start(new ProcessStartInfo("xdotool", "key Return") { UseShellExecute = false }).WaitForExit();
+        }
+        return p.ExitCode;
+      }
     }
   }
 }
