@@ -6,13 +6,13 @@ using FenbeFen;
 namespace Evdania.Tests
 {
   /// <summary>
-  /// Starts the wizard as Program.Main does, on a licence folder that the product's stand-in
-  /// installation (stubs/install-licence.sh) would create.
+  /// Starts the wizard as Program.Main does, on the licence folder that the product's stand-in
+  /// installation (stubs/install-licence.sh) creates.
   /// </summary>
   static class Assistent
   {
-    public static string Lizenzpfad = "/usr/share/Evdania/Demoprogramm/1.0/";
-    public static string Lizenzdatei = Lizenzpfad + "Demoprogramm.lic";
+    public const string Lizenzpfad = "/usr/share/Evdania/Demoprogramm/1.0/";
+    public const string Lizenzdatei = Lizenzpfad + "Demoprogramm.lic";
     public static List<string> StartMeldungen;
 
     public static void Installieren()
@@ -24,9 +24,10 @@ namespace Evdania.Tests
       File.Copy(Lizenzdatei, Lizenzdatei + ".demo");
     }
 
-    public static FrmMain Starten()
+    public static FrmMain Starten(bool installieren = true)
     {
-      Installieren();
+      if (installieren)
+        Installieren();
       Program.retCode = -1;
       Program.State = new CheckStatus();
       Program.Lizenz = new Lizenz();
@@ -38,6 +39,32 @@ namespace Evdania.Tests
         Application.DoEvents();
       });
       return form;
+    }
+
+    /// <summary>
+    /// Chooses a way on the start page and goes to its first page.
+    /// </summary>
+    public static FrmMain Waehlen(string radioButton)
+    {
+      FrmMain form = Starten();
+      ((RadioButton)form.pageStart.Controls[radioButton]).Checked = true;
+      form.btnNext.PerformClick();
+      return form;
+    }
+
+    /// <summary>
+    /// Clicks Next and answers what it opens; returns the message texts.
+    /// </summary>
+    public static List<string> Weiter(FrmMain form, string antwort = "OK", string datei = null)
+    {
+      return Dialoge.Bedienen(() => form.btnNext.PerformClick(), antwort, f => Dialoge.DateiWaehlen(f, datei));
+    }
+
+    public static void Beenden(FrmMain form)
+    {
+      Program.retCode = 0;
+      form.Close();
+      form.Dispose();
     }
   }
 }
