@@ -33,16 +33,21 @@ namespace Evdania.Tests
         {
           if (erledigt.Contains(f) || !f.Visible || !f.Modal)
             continue;
-          erledigt.Add(f);
           if (f.GetType().Name == "MessageBoxForm")
           {
+            // Mono places a message box's buttons when it first draws it.
+            Button knopf = Alle(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "").StartsWith(antwort));
+            if (knopf == null)
+              continue;
+            erledigt.Add(f);
             // Mono's message box draws its text itself and keeps it in a field.
             FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             texte.Add((string)fi.GetValue(f));
-            Knopf(f, antwort).PerformClick();
+            knopf.PerformClick();
           }
           else if (behandeln != null)
           {
+            erledigt.Add(f);
             behandeln(f);
           }
         }
@@ -68,11 +73,6 @@ namespace Evdania.Tests
         foreach (Control enkel in Alle(kind))
           yield return enkel;
       }
-    }
-
-    public static Button Knopf(Control c, string text)
-    {
-      return Alle(c).OfType<Button>().First(b => b.Text.Replace("&", "").StartsWith(text));
     }
 
     /// <summary>
