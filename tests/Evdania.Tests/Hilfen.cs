@@ -18,7 +18,7 @@ namespace Evdania.Tests
   {
     /// <summary>
     /// Runs the action while a timer answers what it opens: a message box with the button whose
-    /// text starts with antwort (its text is returned, in order), any other modal dialog through
+    /// text starts with antwort, else OK (its text is returned, in order), any other modal dialog through
     /// behandeln.
     /// </summary>
     public static List<string> Bedienen(Action aktion, string antwort = "OK", Action<Form> behandeln = null)
@@ -35,8 +35,10 @@ namespace Evdania.Tests
             continue;
           if (f.GetType().Name == "MessageBoxForm")
           {
-            // Mono places a message box's buttons when it first draws it.
-            Button knopf = Alle(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "").StartsWith(antwort));
+            // Mono places a message box's buttons when it first draws it. A box without the
+            // answer's button is confirmed with OK.
+            List<Button> knoepfe = Alle(f).OfType<Button>().ToList();
+            Button knopf = knoepfe.FirstOrDefault(b => b.Text.Replace("&", "").StartsWith(antwort)) ?? knoepfe.FirstOrDefault(b => b.Text == "OK");
             if (knopf == null)
               continue;
             erledigt.Add(f);
