@@ -10,8 +10,13 @@ namespace Evdania.Tests
   /// <summary>
   /// 001 (FenbeFen): the start, the licence state and closing.
   /// </summary>
-  public class AssistentStartTests
+  public class AssistentStartTests : IDisposable
   {
+    public void Dispose()
+    {
+      Assistent.Installieren();
+    }
+
     [Fact]
     public void StartZeigtZustandUndJedeWahlFuehrtZuIhrerSeite()
     {
@@ -53,6 +58,18 @@ namespace Evdania.Tests
       Assert.Equal(-1, Program.retCode);
       Dialoge.Bedienen(() => form.Close(), "Yes");
       Assert.Equal(10, Program.retCode);
+    }
+
+    [Fact]
+    public void OhneKonfigurationEndetMitElf()
+    {
+      string dir = Path.Combine(Path.GetTempPath(), "ohne-" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(dir);
+      foreach (string datei in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+        File.Copy(datei, Path.Combine(dir, Path.GetFileName(datei)));
+      File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FenbeFen.exe"), Path.Combine(dir, "FenbeFen.exe"));
+      Assert.Equal(11, Dialoge.Ausfuehren(Path.Combine(dir, "FenbeFen.exe"), "", true));
+      Directory.Delete(dir, true);
     }
 
     [Fact]

@@ -12,8 +12,13 @@ namespace Evdania.Tests
   /// <summary>
   /// 001 (FenbeFen): requesting a licence.
   /// </summary>
-  public class LizenzAnforderungTests
+  public class LizenzAnforderungTests : IDisposable
   {
+    public void Dispose()
+    {
+      Assistent.Installieren();
+    }
+
     static void Kontaktdaten(FrmMain form, string lizenz, string kunde, string email, string telefon)
     {
       form.pageKontaktangaben.txtLizenz.Text = lizenz;

@@ -12,8 +12,13 @@ namespace Evdania.Tests
   /// <summary>
   /// 001 (FenbeFen): licence file, reset, activation key, licence information and help.
   /// </summary>
-  public class LizenzVerwaltungTests
+  public class LizenzVerwaltungTests : IDisposable
   {
+    public void Dispose()
+    {
+      Assistent.Installieren();
+    }
+
     [Fact]
     public void LizenzdateiVerwenden()
     {
@@ -27,6 +32,9 @@ namespace Evdania.Tests
       txtDatei.Text = datei;
       Assert.Equal(new[] { "Die Datei \"" + datei + "\" existiert nicht oder ist leer." }, Assistent.Weiter(form));
       File.WriteAllText(datei, "Lizenz");
+      txtDatei.Text = "";
+      Dialoge.Bedienen(() => ((Button)seite.Controls["btnDatei"]).PerformClick(), behandeln: f => Dialoge.DateiWaehlen(f, datei));
+      Assert.Equal(datei, txtDatei.Text);
 
       // The licence library refuses the file, and the page stays.
       Assert.Equal(new[] { "Die Lizenzdatei \"" + datei + "\" ist ungültig." }, Assistent.Weiter(form));
