@@ -81,10 +81,7 @@ namespace FormMailer
       }
       html.Append("</table></body></html>");
       mail.AppendLine();
-      lock (typeof(FormMailer))
-      {
-        File.AppendAllText(mailFile, mail.ToString(), Encoding.UTF8);
-      }
+      File.AppendAllText(mailFile, mail.ToString(), Encoding.UTF8);
 
       byte[] answer = Encoding.UTF8.GetBytes(html.ToString());
       response.ContentType = "text/html; charset=utf-8";
