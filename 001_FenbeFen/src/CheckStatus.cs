@@ -211,8 +211,8 @@ namespace FenbeFen
                     {
                         return verzeichnis;
                     }
-                    FileInfo fi = new FileInfo(dateiname);
-                    verzeichnis = fi.DirectoryName;
+                    // The folder keeps the form in which it was written (a UNC path stays one).
+                    verzeichnis = dateiname.Substring(0, dateiname.LastIndexOfAny(new char[] { '\\', '/' }));
                 }
             }
 

@@ -9,16 +9,10 @@ namespace Evdania.ObtaRo.Beispiel
 	static class Program
 	{
 		[STAThread]
-		static void Main(string[] args)
+		static void Main()
 		{
 			Application.EnableVisualStyles();
-			XmlValidator validator = new XmlValidator();
-			// Ein optionales Argument belegt das Schemafeld vor.
-			if (args.Length > 0)
-			{
-				validator.Schema = args[0];
-			}
-			validator.ShowGUI();
+			new XmlValidator().ShowGUI();
 		}
 	}
 }

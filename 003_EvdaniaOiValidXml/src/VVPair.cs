@@ -31,10 +31,6 @@ namespace Evdania.OiValidXml
             {
                 return _variable;
             }
-            set
-            {
-                _variable = value;
-            }
         }
 
         public string Value

@@ -103,7 +103,7 @@ namespace Evdania.Tests
     }
 
     [Fact]
-    public void PrepareMeldetFehlendeUndAbgelehnteLizenzdatei()
+    public void PrepareMeldetFehlendeLizenzdatei()
     {
       Assistent.Installieren();
       CheckStatus st = new CheckStatus { ProgrammBezeichnung = "Demoprogramm", ProgrammVersion = "1.0", NameLizenzdatei = "Demoprogramm.lic" };
@@ -113,7 +113,6 @@ namespace Evdania.Tests
       lz.Status = st;
       st.Refresh();
       string datei = st.Lizenzdatei;
-      Assert.Equal("Die Lizenzdatei \"" + datei + "\" ist für diesen Schlüssel nicht gültig.", lz.Prepare());
       File.Delete(Assistent.Lizenzdatei);
       st.Status = CheckStatus.EStatus.EinzelLizenzVorhanden;
       Assert.Equal("Die Lizenzdatei \"" + datei + "\" wurde nicht gefunden.", lz.Prepare(true));

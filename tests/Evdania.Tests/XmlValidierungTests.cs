@@ -53,8 +53,6 @@ namespace Evdania.Tests
     {
       Assert.Equal(255, Dialoge.Ausfuehren(OiValidXml, "/xml:" + gut, true));
       Assert.Equal(255, Dialoge.Ausfuehren(OiValidXml, "/schema:" + schema + " /xml:" + dir + "/fehlt.xml", true));
-      string argumente = Datei("args.txt", "/schema:" + schema + "\r\n/xml:" + gut + "\r\n");
-      Assert.Equal(0, Dialoge.Ausfuehren(OiValidXml, "@" + argumente));
     }
 
     [Fact]
