@@ -274,7 +274,7 @@ namespace FenbeFen
 					}
 					i++;
 				}
-				this.RedrawStep(panelLinks.CreateGraphics());
+				using(Graphics g=panelLinks.CreateGraphics()) this.RedrawStep(g);
 			}
 		}
 
@@ -309,7 +309,7 @@ namespace FenbeFen
 					// Drawing can fail while the panel handle does not exist yet, for example
 					// before the window is shown, so a failed redraw is ignored and the next Paint
 					// event redraws anyway.
-					this.RedrawStep(panelLinks.CreateGraphics());
+					using(Graphics g=panelLinks.CreateGraphics()) this.RedrawStep(g);
 				}
 				catch(Exception)
 				{}
@@ -491,6 +491,7 @@ namespace FenbeFen
 					brush=new SolidBrush(panelLinks.BackColor);
 				}
 				g.FillRectangle(brush,startX,startY,dotsize,dotsize);
+				brush.Dispose();
 				startY+=step;
 			}
 		}
@@ -506,6 +507,7 @@ namespace FenbeFen
 			
 			System.Drawing.Pen bluePen=new Pen(Color.DarkBlue);
 			g.DrawLine(bluePen,5,32,521,32);
+			bluePen.Dispose();
 
 		}
 		#endregion

@@ -131,10 +131,19 @@ namespace FenbeFen
                 saveFileDialog1.Title = this.m_Header;
                 if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    // Exceptions from opening or writing the file are not caught here.
-                    using (StreamWriter sw = new StreamWriter(this.saveFileDialog1.OpenFile()))
+                    // A file that cannot be opened or written is reported, and the wizard stays on
+                    // this page.
+                    try
                     {
-                        sw.WriteLine(this.txtZusammenfassung.Text);
+                        using (StreamWriter sw = new StreamWriter(this.saveFileDialog1.OpenFile()))
+                        {
+                            sw.WriteLine(this.txtZusammenfassung.Text);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, Properties.Resources.UeberschriftMeldungen);
+                        return false;
                     }
                 }
                 else
@@ -229,6 +238,9 @@ namespace FenbeFen
                 // long summary is cut off at the bottom of the single page.
                 y += 25;
             }
+            p.Dispose();
+            pB.Dispose();
+            pS.Dispose();
         }
 
         protected override void Dispose(bool disposing)

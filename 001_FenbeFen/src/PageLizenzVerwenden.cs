@@ -200,10 +200,10 @@ namespace FenbeFen
 
     private void txtDatei_DragOver(object sender, DragEventArgs e)
     {
-      // Offers Move only, and only when the source allows it. Otherwise the drop effect stays
-      // None.
-      if (e.Data.GetDataPresent(DataFormats.FileDrop) && (e.AllowedEffect & DragDropEffects.Move) != 0)
-        e.Effect = DragDropEffects.Move;
+      // Offers Copy only, and only when the source allows it, so the dropped file stays where it
+      // is. Otherwise the drop effect stays None.
+      if (e.Data.GetDataPresent(DataFormats.FileDrop) && (e.AllowedEffect & DragDropEffects.Copy) != 0)
+        e.Effect = DragDropEffects.Copy;
     }
 
     private void txtDatei_DragDrop(object sender, DragEventArgs e)

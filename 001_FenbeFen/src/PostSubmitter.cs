@@ -97,11 +97,14 @@ namespace FenbeFen
             {
                 // On a 404 the message names the URL that was actually requested, which can differ
                 // from m_Url after a redirect.
-                HttpWebResponse response = webex.Response as HttpWebResponse;
-                if (response != null && response.StatusCode == HttpStatusCode.NotFound)
-                    ergebnis = string.Format(Properties.Resources.WebFormularNotFound, response.ResponseUri);
-                else
-                    ergebnis = webex.Message;
+                // The error response is closed, so that its connection is given back.
+                using (HttpWebResponse response = webex.Response as HttpWebResponse)
+                {
+                    if (response != null && response.StatusCode == HttpStatusCode.NotFound)
+                        ergebnis = string.Format(Properties.Resources.WebFormularNotFound, response.ResponseUri);
+                    else
+                        ergebnis = webex.Message;
+                }
             }
 
             return ergebnis;

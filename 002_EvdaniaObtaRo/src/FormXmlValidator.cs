@@ -25,7 +25,8 @@ namespace Evdania.ObtaRo
 				throw new FileNotFoundException();
 			}
 			InitializeComponent();
-			// Hides the schema row so that only the XML file can be picked.
+			// Keeps the given schema and hides its row so that only the XML file can be picked.
+			this.txtSchema.Text = strSchema;
 			panelSchema.Visible = false;
 		}
 

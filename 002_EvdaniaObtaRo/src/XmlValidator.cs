@@ -159,8 +159,9 @@ namespace Evdania.ObtaRo
 			}
 			TestFiles();
 
-			// Errors from an earlier run are dropped, so the list reflects only this file.
+			// Errors and element path from an earlier run are dropped, so both reflect only this file.
 			m_lstErrors.Clear();
+			m_PathStack.Clear();
 
 			XmlReaderSettings settings = new XmlReaderSettings();
 			settings.ValidationType = ValidationType.Schema;
@@ -175,20 +176,27 @@ namespace Evdania.ObtaRo
 			settings.Schemas.Add(null, m_strSchema);
 
 			m_reader = XmlReader.Create(m_strDatei, settings);
-			// Validation events fire inside Read, before the node just read is pushed. The
-			// recorded path is therefore the stack as it stood before that node.
-			while (m_reader.Read())
+			try
 			{
-				UpdateStack(m_reader.NodeType, m_reader.Name);
-				// An empty element such as <a/> yields no EndElement, so it is popped here to keep
-				// the stack balanced.
-				if (m_reader.NodeType == XmlNodeType.Element && m_reader.IsEmptyElement)
+				// Validation events fire inside Read, before the node just read is pushed. The
+				// recorded path is therefore the stack as it stood before that node.
+				while (m_reader.Read())
 				{
-					UpdateStack(XmlNodeType.EndElement, m_reader.Name);
+					UpdateStack(m_reader.NodeType, m_reader.Name);
+					// An empty element such as <a/> yields no EndElement, so it is popped here to keep
+					// the stack balanced.
+					if (m_reader.NodeType == XmlNodeType.Element && m_reader.IsEmptyElement)
+					{
+						UpdateStack(XmlNodeType.EndElement, m_reader.Name);
+					}
 				}
 			}
-			m_reader.Close();
-			m_reader = null;
+			finally
+			{
+				// Also when malformed XML makes Read throw, so the file is not left open.
+				m_reader.Close();
+				m_reader = null;
+			}
 			return m_lstErrors.Count == 0;
 		}
 

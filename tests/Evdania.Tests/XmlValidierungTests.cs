@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using System.Xml.Schema;
 using Evdania.ObtaRo;
 using Evdania.OiValidXml;
@@ -141,9 +142,27 @@ namespace Evdania.Tests
     }
 
     [Fact]
+    public void DialogMitSchemaNimmtNurDieXmlDatei()
+    {
+      using (FormXmlValidator f = new FormXmlValidator(schema))
+      {
+        f.Show();
+        Assert.False(f.Controls["panelSchema"].Visible);
+        f.Controls["txtXmlDatei"].Text = gut;
+        Assert.Empty(Dialoge.Bedienen(() => ((Button)f.Controls["cmdOk"]).PerformClick()));
+        Assert.Equal(DialogResult.OK, f.DialogResult);
+        Assert.Equal(schema, f.SchemaDatei);
+      }
+    }
+
+    [Fact]
     public void ValidatorMeldetZeileUndPfadUndLeertDieListe()
     {
-      XmlValidator xv = new XmlValidator(schema, schlecht);
+      // A file that is not well-formed throws, yet is closed again and leaves no path behind.
+      XmlValidator xv = new XmlValidator(schema, Datei("kaputt.xml", "<root>\n<order>\n<item>1</item>"));
+      Assert.Throws<XmlException>(() => xv.Validate());
+      File.WriteAllText(xv.Datei, "<root/>");
+      xv.Datei = schlecht;
       Assert.False(xv.Validate());
       Assert.Equal(new long[] { 3, 5 }, xv.XmlErrors.Select(e => e.Row));
       Assert.All(xv.XmlErrors, e => Assert.Equal("/root/order/item/", e.XPath));
