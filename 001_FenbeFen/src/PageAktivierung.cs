@@ -43,7 +43,7 @@ namespace FenbeFen
       this.Controls.Add(this.txtActivation);
       this.Controls.Add(this.label1);
       this.Header = "Lizenzdatei mit Aktivierungsschlüssel erweitern";
-      this.HelpId = 0x406;
+      this.HelpId = 1030;
       this.Name = "PageAktivierung";
       this.ResumeLayout(false);
       this.PerformLayout();

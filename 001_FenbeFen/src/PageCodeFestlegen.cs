@@ -99,7 +99,7 @@ namespace FenbeFen
 
             Program.Lizenz.Quit();
 
-            this.ShowPage(BasisSeite.form.pageKontaktangaben);
+            this.ShowPage(form.pageKontaktangaben);
             return true;
         }
 
@@ -110,11 +110,11 @@ namespace FenbeFen
             {
                 // Goes back to the start page when only single-seat licences are supported,
                 // because the licence choice page was skipped on the way in.
-                this.ShowPage(BasisSeite.form.pageLizenzAnfordern);
+                this.ShowPage(form.pageLizenzAnfordern);
             }
             else
             {
-                this.ShowPage(BasisSeite.form.pageStart);
+                this.ShowPage(form.pageStart);
             }
             return true;
         }
@@ -123,7 +123,7 @@ namespace FenbeFen
         {
             base.Init();
 
-            this.netzwerklizenz = BasisSeite.form.pageLizenzAnfordern.rbNetzwerk.Checked;
+            this.netzwerklizenz = form.pageLizenzAnfordern.rbNetzwerk.Checked;
 
             this.lblNetzwerklizenz.Enabled = this.netzwerklizenz;
             this.txtNetzwerklizenz.Enabled = this.netzwerklizenz;

@@ -41,14 +41,14 @@ namespace FenbeFen
             s.AppendLine(string.Format(Properties.Resources.MeldungVersion, Properties.Settings.Default.ProgrammVersion));
             // Only the label text of the chosen licence radio button goes into the summary, not an
             // internal code.
-            s.AppendLine(string.Format(Properties.Resources.MeldungLizenzart, BasisSeite.form.pageLizenzAnfordern.rbEinzelplatz.Checked ? BasisSeite.form.pageLizenzAnfordern.rbEinzelplatz.Text : BasisSeite.form.pageLizenzAnfordern.rbNetzwerk.Text));
+            s.AppendLine(string.Format(Properties.Resources.MeldungLizenzart, form.pageLizenzAnfordern.rbEinzelplatz.Checked ? form.pageLizenzAnfordern.rbEinzelplatz.Text : form.pageLizenzAnfordern.rbNetzwerk.Text));
             // CodeArt and Code come from pageCodeFestlegen, so that page's Next must have
             // succeeded before this page is shown.
-            s.AppendLine(string.Format(Properties.Resources.MeldungLizenzcode, BasisSeite.form.pageCodeFestlegen.CodeArt, BasisSeite.form.pageCodeFestlegen.Code));
-            s.AppendLine(string.Format(Properties.Resources.MeldungKunde, BasisSeite.form.pageKontaktangaben.txtKundennummer.Text));
-            s.AppendLine(string.Format(Properties.Resources.MeldungLizenznummer, BasisSeite.form.pageKontaktangaben.txtLizenz.Text));
-            s.AppendLine(string.Format(Properties.Resources.MeldungTelefon, BasisSeite.form.pageKontaktangaben.txtTelefon.Text));
-            s.AppendLine(string.Format(Properties.Resources.MeldungEmail, BasisSeite.form.pageKontaktangaben.txtEmail.Text));
+            s.AppendLine(string.Format(Properties.Resources.MeldungLizenzcode, form.pageCodeFestlegen.CodeArt, form.pageCodeFestlegen.Code));
+            s.AppendLine(string.Format(Properties.Resources.MeldungKunde, form.pageKontaktangaben.txtKundennummer.Text));
+            s.AppendLine(string.Format(Properties.Resources.MeldungLizenznummer, form.pageKontaktangaben.txtLizenz.Text));
+            s.AppendLine(string.Format(Properties.Resources.MeldungTelefon, form.pageKontaktangaben.txtTelefon.Text));
+            s.AppendLine(string.Format(Properties.Resources.MeldungEmail, form.pageKontaktangaben.txtEmail.Text));
 
             this.txtZusammenfassung.Text = s.ToString();
         }
@@ -70,15 +70,15 @@ namespace FenbeFen
 
                     // Name and version are joined with no separator.
                     ps.Add("Produktwahl", Properties.Settings.Default.Programmbezeichnung + Properties.Settings.Default.ProgrammVersion);
-                    ps.Add("Lizenznummer", BasisSeite.form.pageKontaktangaben.txtLizenz.Text);
-                    ps.Add("Installationscode", BasisSeite.form.pageCodeFestlegen.Code);
+                    ps.Add("Lizenznummer", form.pageKontaktangaben.txtLizenz.Text);
+                    ps.Add("Installationscode", form.pageCodeFestlegen.Code);
                     // Gives field values such as "Code2" or "Code5", built from the numeric
                     // CodeArt.
-                    ps.Add("TypDesCodes", "Code" + BasisSeite.form.pageCodeFestlegen.CodeArt.ToString());
+                    ps.Add("TypDesCodes", "Code" + form.pageCodeFestlegen.CodeArt.ToString());
                     // The customer number is sent in the field called "Name".
-                    ps.Add("Name", BasisSeite.form.pageKontaktangaben.txtKundennummer.Text);
-                    ps.Add("E_Mail", BasisSeite.form.pageKontaktangaben.txtEmail.Text);
-                    ps.Add("Telefon", BasisSeite.form.pageKontaktangaben.txtTelefon.Text);
+                    ps.Add("Name", form.pageKontaktangaben.txtKundennummer.Text);
+                    ps.Add("E_Mail", form.pageKontaktangaben.txtEmail.Text);
+                    ps.Add("Telefon", form.pageKontaktangaben.txtTelefon.Text);
 
                     ps.Add("I_submit", "E-Mail abschicken");
                     bool ok = false;
@@ -177,7 +177,7 @@ namespace FenbeFen
 
             // Reached only after the clipboard, file or print branch has succeeded.
             Program.State.WriteAnforderung();
-            this.ShowEnde(string.Format(Properties.Resources.AktionErledigt, BasisSeite.form.btnNext.Text));
+            this.ShowEnde(string.Format(Properties.Resources.AktionErledigt, form.btnNext.Text));
             return true;
         }
 
@@ -185,7 +185,7 @@ namespace FenbeFen
         {
             // Restores the default Next button that SetButton changed before going back.
             this.ResetButtonNext();
-            this.ShowPage(BasisSeite.form.pageKontaktangaben);
+            this.ShowPage(form.pageKontaktangaben);
             return true;
         }
 
@@ -219,13 +219,13 @@ namespace FenbeFen
 
         private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            System.Drawing.Font p = new System.Drawing.Font("Arial", (float)12, System.Drawing.FontStyle.Regular);
+            System.Drawing.Font p = new System.Drawing.Font("Arial", 12, System.Drawing.FontStyle.Regular);
             // Splitting on '\n' alone leaves a '\r' at the end of each line taken from the TextBox
             // text.
             string[] zeilen = this.txtZusammenfassung.Text.Split('\n');
 
-            System.Drawing.Font pB = new System.Drawing.Font("Arial", (float)16, System.Drawing.FontStyle.Regular);
-            System.Drawing.Font pS = new System.Drawing.Font("Arial", (float)10, System.Drawing.FontStyle.Regular);
+            System.Drawing.Font pB = new System.Drawing.Font("Arial", 16, System.Drawing.FontStyle.Regular);
+            System.Drawing.Font pS = new System.Drawing.Font("Arial", 10, System.Drawing.FontStyle.Regular);
             e.Graphics.DrawString(Properties.Resources.DruckenUeberschrift, pB, System.Drawing.Brushes.Black, 60, 60);
             // Header block sits at y 60 and 90; the summary lines start at 120.
             e.Graphics.DrawString(string.Format(Properties.Resources.DruckenEvdania, Properties.Settings.Default.EvdaniaTelefon, Properties.Settings.Default.EvdaniaFax), pS, System.Drawing.Brushes.Black, 60, 90);

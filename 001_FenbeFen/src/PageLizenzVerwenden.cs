@@ -105,7 +105,7 @@ namespace FenbeFen
           // Choosing the licence file that is already in use is refused.
           if (info.FullName == Program.State.Lizenzdatei)
           {
-            MessageBox.Show(String.Format(Properties.Resources.LIzenzdateiBereitsBenutzt, info.FullName), Properties.Resources.UeberschriftMeldungen);
+            MessageBox.Show(String.Format(Properties.Resources.LizenzdateiBereitsBenutzt, info.FullName), Properties.Resources.UeberschriftMeldungen);
             return false;
           }
 

@@ -48,7 +48,7 @@ namespace FenbeFen
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.Controls.Add(this.treeview);
       this.Header = "Lizenzinformation anzeigen";
-      this.HelpId = 0x401;
+      this.HelpId = 1025;
       this.Name = "PageLizenzinformation";
       this.ResumeLayout(false);
 

@@ -46,7 +46,7 @@ namespace FenbeFen
           this.deleteLicLocation = true;
           break;
         case CheckStatus.EStatus.SystemdatumManipuliert:
-                    txtMeldung.Text = String.Format(Properties.Resources.SystemdatumManipuliert);
+                    txtMeldung.Text = Properties.Resources.SystemdatumManipuliert;
                     break;
         default:
           txtMeldung.Text = String.Format(Properties.Resources.MeldungLizenzdatei, lizenzFile);
@@ -73,7 +73,7 @@ namespace FenbeFen
       {
         if (this.deleteLicLocation)
         {
-          String meldung = Program.State.DeleteLicLocation(); ;
+          String meldung = Program.State.DeleteLicLocation();
           if (meldung.Length > 0)
           {
             MessageBox.Show(meldung, Properties.Resources.UeberschriftMeldungen);
